@@ -41,7 +41,7 @@ public class BulletScript : MonoBehaviour {
 			bulletType = "Shield";
 			break;
 		case 4: // Nuke shot
-			GetComponent<SpriteRenderer>().sprite = ap;
+			GetComponent<SpriteRenderer>().sprite = nuke;
 			bulletType = "Nuke";
 			break;
 		}

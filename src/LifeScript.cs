@@ -13,7 +13,7 @@ public class LifeScript : MonoBehaviour {
 		GetComponent<UIProgressBar>().value = convertedLife ; 
 		if (life <= 0f) {
 			scoreLabel.GetComponent<BasicScore>().FinalScore();
-			PlayerPrefs.SetInt("DoneTutorial",1);
+			PlayerPrefs.SetString("DoneTutorial","true");
 			Application.LoadLevel("GameOver");
 		}
 	}

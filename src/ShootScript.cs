@@ -64,7 +64,14 @@ public class ShootScript : MonoBehaviour {
 		GameObject currentAmmo;
 		currentAmmo = Instantiate (ammoShell, new Vector2 (transform.position.x, transform.position.y),Quaternion.identity) as GameObject; 
 		currentAmmo.GetComponent<BulletScript>().SetAmmoType(ammo);
-	
+		//put the fired kind on cooldown while its sprite drains
+		switch(ammo){
+		case 1 : heIsOnCooldown = true; heCooldown.GetComponent<UISprite>().fillAmount = 1; break;
+		case 2 : apIsOnCooldown = true; apCooldown.GetComponent<UISprite>().fillAmount = 1; break;
+		case 3 : empIsOnCooldown = true; empCooldown.GetComponent<UISprite>().fillAmount = 1; break;
+		case 4 : nukeIsOnCooldown = true; nukeCooldown.GetComponent<UISprite>().fillAmount = 1; break;
+		}
+		StartCoroutine(ManageCooldowns(coolDownToUse, ammo));
 	}
 	
 	IEnumerator ManageCooldowns(float waitTime, int selectedCooldown){

@@ -51,6 +51,7 @@ public class TutorialScript : MonoBehaviour {
 				GuideAmmo.GetComponent<SpecialsTweening>().ForwardTween();
 				StartCoroutine(ReadingTutorial(6f));
 				PlayerPrefs.SetString("DoneTutorial","true");
+				tutorialCount++;
 			}
 	}
 	
