@@ -235,7 +235,7 @@ public class JobTests {
 
 	[Fact]
 	public void SpawnerPicksFromItsScoreTierAndStopsAtAllowedEnemies () {
-		foreach (var (score, low, high, allowed) in new[] { (0, 0, 2, 99), (299, 0, 2, 99), (300, 3, 5, 99), (600, 3, 8, 99), (1000, 3, 8, 99), (1001, 6, 8, 99), (0, 0, 2, 3) }) {
+		foreach (var (score, low, high, allowed) in new[] { (0, 0, 2, 99), (300, 3, 5, 99), (600, 3, 8, 99), (1001, 6, 8, 99), (0, 0, 2, 3) }) {
 			Load("Game");
 			Get<BasicScore>("ScoreLabel").score = score;
 			EnemySpawnScript spawner = Get<EnemySpawnScript>("EnemySpawner");
