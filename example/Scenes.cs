@@ -138,7 +138,6 @@ public static class Scenes {
 				indicator.GetComponent<SpriteRenderer>().sprite = Art(indicator.name);
 			}
 			script.enemyLife = script.enemyLifeIndicators.Length - 1;
-			script.enemyFireRateTime = 2f;
 			script.damageImpact = impact;
 			script.fireEffect = Make<ParticleSystem>("FireEffect", 0, -0.5f, enemy);
 			script.shootSound = enemy.AddComponent<AudioSource>();
