@@ -80,8 +80,10 @@ namespace UnityEngine {
 					}
 				}
 			touching = now;
-			if (Input.mouseHeld && !Input.mouseWasHeld)
-				dragged = cols.FirstOrDefault(c => c.Touches(Camera.main.ScreenToWorldPoint(Input.mousePosition), default))?.gameObject;
+			if (Input.mouseHeld && !Input.mouseWasHeld) {
+				Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				dragged = cols.FirstOrDefault(c => c.Touches(point, default))?.gameObject;
+			}
 			if (!Input.mouseHeld)
 				dragged = null;
 			dragged?.SendMessage("OnMouseDrag");
