@@ -9,6 +9,7 @@ public class JobTests {
 	// Builds a scene before its first frame; the tutorial is done unless a test says otherwise
 	static void Load (string scene, bool alt = false, string doneTutorial = "true") {
 		PlayerPrefs.SetString("DoneTutorial", doneTutorial);
+		Time.deltaTime = 0.02f;
 		Input.last.Clear();
 		Scenes.Start(alt);
 		Engine.Load(scene);
@@ -90,6 +91,17 @@ public class JobTests {
 		Assert.Equal(0.16f, Bar("SpecialBar"), 3);
 		Play("wait 1");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("AmmoButton"));
+		// frames shorter or longer than the physics step: a press still acts once
+		Play("wait 2.5");
+		Time.deltaTime = 0.01f;
+		Play("space", "");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("AmmoButton"));
+		Time.deltaTime = 0.02f;
+		Play("wait 2.5");
+		int scrapped = GameObject.FindGameObjectsWithTag("AmmoButton").Length;
+		Time.deltaTime = 0.04f;
+		Play("down");
+		Assert.Equal(0.16f + scrapped * 0.02f, Bar("SpecialBar"), 3);
 	}
 
 	[Fact]

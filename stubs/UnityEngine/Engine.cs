@@ -12,7 +12,7 @@ namespace UnityEngine {
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static string scene;
 		internal static string nextScene;
-		internal static double time;
+		internal static double time, physicsTime;
 		internal static readonly List<(GameObject obj, double due)> doomed = new List<(GameObject, double)>();
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -35,7 +35,11 @@ namespace UnityEngine {
 				Call(c, "Start");
 			}
 			Send("Update");
-			Physics();
+			// physics keeps its own fixed step, so a frame may hold no step or several
+			for (; physicsTime + Time.fixedDeltaTime <= time + 0.0001; physicsTime += Time.fixedDeltaTime) {
+				Send("FixedUpdate");
+				Physics();
+			}
 			// coroutines and invokes of objects taken out of the scene stop
 			routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
 			foreach (var r in routines.Where(r => r.due <= time + 0.0001).ToList()) {
@@ -61,7 +65,7 @@ namespace UnityEngine {
 				Vector3 v = b.velocity;
 				if (b is Rigidbody r && (r.constraints & RigidbodyConstraints.FreezePositionX) != 0)
 					v.x = 0;
-				b.transform.position += v * Time.deltaTime;
+				b.transform.position += v * Time.fixedDeltaTime;
 			}
 			List<Collider> cols = Components().OfType<Collider>().ToList();
 			var now = new HashSet<(Collider, Collider)>();

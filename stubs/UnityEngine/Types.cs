@@ -54,7 +54,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime = 0.02f;
+		public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f;
 	}
 
 	public static class Screen {
