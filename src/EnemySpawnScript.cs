@@ -40,9 +40,9 @@ public class EnemySpawnScript : MonoBehaviour {
 	}
 	
 	void RollForEnemy(int minValue, int maxValue){
-			int rnd1 = Random.Range(-4,6);
-			int rnd2 = Random.Range(minValue,maxValue);
-			Instantiate(enemyList[rnd2], new Vector2(rnd1, transform.position.y), Quaternion.Euler(0,0,-180));
+			int spawnX = Random.Range(-4,6);
+			int enemyIndex = Random.Range(minValue,maxValue);
+			Instantiate(enemyList[enemyIndex], new Vector2(spawnX, transform.position.y), Quaternion.Euler(0,0,-180));
 
 	}
 	
